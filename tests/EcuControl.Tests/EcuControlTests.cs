@@ -1,0 +1,96 @@
+namespace Vector.EcuControl.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.Linq;
+    using System.Reflection;
+    using System.Threading.Tasks;
+    using System.Windows.Forms;
+    using Vector.DFS.CommonControls;
+    using Vector.Diagnostics.Interfaces;
+    using Xunit;
+
+    public class EcuControlTests
+    {
+        /// <summary>
+        /// Answers as its fields say and records each command it is given.
+        /// </summary>
+        private class RecordingController : IDfwStateControl
+        {
+            public readonly List<string> Calls = new List<string>();
+            public bool Functional;
+            public bool EnableDtcSettingsAvailable = true;
+            public string[] Sessions = { "Default session", "Programming session", "Extended session" };
+            public string[] Resets = { "Hard reset", "Soft reset" };
+            public SecurityLevel[] Levels =
+            {
+                new SecurityLevel { securityLevel = 0x01, securityLevelDescription = "Diagnostics", securityLevelInfo = "Level one" },
+                new SecurityLevel { securityLevel = 0x1A, securityLevelDescription = "Programming", securityLevelInfo = "Level 26" },
+            };
+
+            public string GetEcuId() => "ECU_0x740";
+            public bool IsFunctional() => this.Functional;
+            public IList<string> GetSessionServices() => this.Sessions;
+            public IList<SecurityLevel> GetSecurityLevelList() => this.Levels;
+            public IList<string> GetEcuResetServices() => this.Resets;
+            public void SetSession(string session) => this.Calls.Add($"SetSession({session})");
+            public void SetEcuReset(string ecuReset) => this.Calls.Add($"SetEcuReset({ecuReset})");
+
+            public Task UnlockEcuAsync(int securityLevel, string key)
+            {
+                this.Calls.Add($"UnlockEcuAsync({securityLevel}, {key})");
+                return Task.CompletedTask;
+            }
+
+            public bool IsDisableNormalCommAvailable() => true;
+            public bool IsEnableNormalCommAvailable() => true;
+            public bool IsDisableDtcSettingsAvailable() => true;
+            public bool IsEnableDtcSettingsAvailable() => this.EnableDtcSettingsAvailable;
+            public bool IsReturnToNormalModeAvailable() => true;
+            public void EnableDtcSettings(bool enable) => this.Calls.Add($"EnableDtcSettings({enable})");
+            public void EnableNormalComm(bool enable) => this.Calls.Add($"EnableNormalComm({enable})");
+            public void ReturnToNormalMode() => this.Calls.Add("ReturnToNormalMode()");
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        /// <summary>
+        /// The message the list shows, or null.
+        /// </summary>
+        private static string Message(Control ecuControl, string listName) =>
+            Find<VListView>(ecuControl, listName).Controls.Find("UserInformation", false).SingleOrDefault()?.Text;
+
+        private static void Raise(Control control, string method, EventArgs e) =>
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+
+        [Fact]
+        public void ShowsTheStateOfOneEcu()
+        {
+            var controller = new RecordingController { EnableDtcSettingsAvailable = false };
+            var ecuControl = new EcuControl();
+            ecuControl.Initialize(controller);
+
+            Assert.Equal("ECU_0x740", Find<Label>(ecuControl, "lbEcuId").Text);
+            var sessions = Find<VListView>(ecuControl, "mListViewSessions").Items.Cast<ListViewItem>();
+            Assert.Equal(controller.Sessions, sessions.Select(item => item.Text));
+            Assert.Equal(controller.Sessions, sessions.Select(item => item.ToolTipText));
+            var levels = Find<VListView>(ecuControl, "mListViewSecurity").Items.Cast<ListViewItem>();
+            Assert.Equal(new[] { "[Level 0x01] Diagnostics", "[Level 0x1A] Programming" }, levels.Select(item => item.Text));
+            Assert.Equal(new[] { "Level one", "Level 26" }, levels.Select(item => item.ToolTipText));
+            Assert.Equal(controller.Resets, Find<VListView>(ecuControl, "mListViewEcuReset").Items.Cast<ListViewItem>().Select(item => item.Text));
+            Assert.Null(Message(ecuControl, "mListViewSessions"));
+
+            Assert.True(Find<Button>(ecuControl, "mButtonDisableDtcSettings").Enabled);
+            Assert.False(Find<Button>(ecuControl, "mButtonEnableDtcSettings").Enabled);
+            Assert.True(Find<Button>(ecuControl, "mButtonDisableNormalComm").Enabled);
+            Assert.True(Find<Button>(ecuControl, "mButtonEnableNormalComm").Enabled);
+            Assert.True(Find<Panel>(ecuControl, "mPanelNormalMode").Enabled);
+
+            var sections = new[] { "Sessions", "SecurityAccess", "EcuReset", "DtcSettings", "NormalComm", "NormalMode" }
+                .Select(name => Find<Panel>(ecuControl, "mPanel" + name)).ToList();
+            Assert.Equal(sections.OrderBy(panel => panel.Top), sections);
+            Assert.All(sections, panel => Assert.Contains(panel.Controls.OfType<Label>(), label => label.Font.Bold && label.Text != string.Empty));
+        }
+    }
+}
