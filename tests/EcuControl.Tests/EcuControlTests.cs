@@ -64,6 +64,15 @@ namespace Vector.EcuControl.Tests
         private static void Raise(Control control, string method, EventArgs e) =>
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
 
+        /// <summary>
+        /// The list is disabled and shows the message, or, with null, enabled and without one.
+        /// </summary>
+        private static void AssertList(Control ecuControl, string listName, string message)
+        {
+            Assert.Equal(message, Message(ecuControl, listName));
+            Assert.Equal(message == null, Find<VListView>(ecuControl, listName).Enabled);
+        }
+
         [Fact]
         public void ShowsTheStateOfOneEcu()
         {
@@ -91,6 +100,38 @@ namespace Vector.EcuControl.Tests
                 .Select(name => Find<Panel>(ecuControl, "mPanel" + name)).ToList();
             Assert.Equal(sections.OrderBy(panel => panel.Top), sections);
             Assert.All(sections, panel => Assert.Contains(panel.Controls.OfType<Label>(), label => label.Font.Bold && label.Text != string.Empty));
+        }
+
+        [Fact]
+        public void SaysWhatIsNotAvailable()
+        {
+            var controller = new RecordingController { Sessions = new string[0], Levels = new SecurityLevel[0], Resets = new string[0] };
+            var ecuControl = new EcuControl();
+            ecuControl.Initialize(controller);
+            AssertList(ecuControl, "mListViewSessions", "No sessions/diagnostic modes available");
+            AssertList(ecuControl, "mListViewSecurity", "No security levels available");
+            AssertList(ecuControl, "mListViewEcuReset", "No ECU reset services available");
+
+            controller = new RecordingController { Functional = true };
+            ecuControl.Initialize(controller);
+            AssertList(ecuControl, "mListViewSessions", null);
+            AssertList(ecuControl, "mListViewSecurity", "Not supported for functional communication");
+            AssertList(ecuControl, "mListViewEcuReset", "Not supported for functional communication");
+
+            controller.Functional = false;
+            ecuControl.UpdateEcuControl();
+            AssertList(ecuControl, "mListViewSecurity", null);
+            AssertList(ecuControl, "mListViewEcuReset", null);
+
+            ecuControl.Initialize(null);
+            Assert.Equal("No device", Find<Label>(ecuControl, "lbEcuId").Text);
+            AssertList(ecuControl, "mListViewSessions", "No sessions/diagnostic modes available");
+            AssertList(ecuControl, "mListViewSecurity", "No security levels available");
+            AssertList(ecuControl, "mListViewEcuReset", "No ECU reset services available");
+            Assert.All(
+                new[] { "mButtonDisableDtcSettings", "mButtonEnableDtcSettings", "mButtonDisableNormalComm", "mButtonEnableNormalComm" },
+                name => Assert.False(Find<Button>(ecuControl, name).Enabled));
+            Assert.False(Find<Panel>(ecuControl, "mPanelNormalMode").Enabled);
         }
     }
 }
