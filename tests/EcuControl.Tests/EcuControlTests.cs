@@ -133,5 +133,76 @@ namespace Vector.EcuControl.Tests
                 name => Assert.False(Find<Button>(ecuControl, name).Enabled));
             Assert.False(Find<Panel>(ecuControl, "mPanelNormalMode").Enabled);
         }
+
+        [Theory]
+        [InlineData("mListViewSessions", "SetSession(Extended session)")]
+        [InlineData("mListViewSecurity", "UnlockEcuAsync(26, )")]
+        [InlineData("mListViewEcuReset", "SetEcuReset(Soft reset)")]
+        public void DoubleClickReturnOrSpaceCommandsTheSelectedRow(string listName, string call)
+        {
+            var controller = new RecordingController();
+            var ecuControl = new EcuControl();
+            ecuControl.Initialize(controller);
+            ecuControl.CreateControl(); // the list keeps its selection in its window
+            var list = Find<VListView>(ecuControl, listName);
+            var first = list.Items[0];
+            var last = list.Items[list.Items.Count - 1];
+
+            Raise(list, "OnDoubleClick", EventArgs.Empty);
+            Assert.Empty(controller.Calls);
+
+            first.Selected = true;
+            Raise(list, "OnDoubleClick", EventArgs.Empty);
+            Assert.Equal(SystemColors.Control, first.BackColor);
+            Assert.StartsWith(first.Text + " (", first.ToolTipText);
+
+            foreach (var key in new[] { Keys.Return, Keys.Space, Keys.A })
+            {
+                last.Selected = true;
+                Raise(list, "OnKeyDown", new KeyEventArgs(key));
+            }
+
+            Assert.Equal(call, controller.Calls.Last());
+            Assert.Equal(3, controller.Calls.Count);
+            Assert.Equal(SystemColors.Control, last.BackColor);
+            Assert.Equal(list.BackColor, first.BackColor);
+            Assert.Equal(first.Text, first.ToolTipText);
+        }
+
+        [Theory]
+        [InlineData("mButtonEnableDtcSettings", "EnableDtcSettings(True)")]
+        [InlineData("mButtonDisableDtcSettings", "EnableDtcSettings(False)")]
+        [InlineData("mButtonEnableNormalComm", "EnableNormalComm(True)")]
+        [InlineData("mButtonDisableNormalComm", "EnableNormalComm(False)")]
+        [InlineData("mButtonReturnToNormalMode", "ReturnToNormalMode()")]
+        public void ButtonsCommandTheController(string buttonName, string call)
+        {
+            var controller = new RecordingController();
+            var ecuControl = new EcuControl();
+            ecuControl.Initialize(controller);
+
+            Find<Button>(ecuControl, buttonName).PerformClick();
+
+            Assert.Equal(new[] { call }, controller.Calls);
+        }
+
+        [Fact]
+        public void EmbedsFixedOrResizable()
+        {
+            var ecuControl = new EcuControl { IsResizeable = true };
+            Assert.Equal(DockStyle.Fill, ecuControl.Dock);
+            Assert.Equal(new Size(220, 500), ecuControl.MinimumSize);
+
+            ecuControl.Size = new Size(400, 700);
+            Assert.All(new[] { "mListViewSessions", "mListViewSecurity", "mListViewEcuReset" }, name =>
+            {
+                var list = Find<VListView>(ecuControl, name);
+                Assert.Equal(list.ClientSize.Width, list.Columns[0].Width);
+            });
+
+            ecuControl.IsResizeable = false;
+            Assert.Equal(DockStyle.None, ecuControl.Dock);
+            Assert.Equal(new Size(220, 500), ecuControl.Size);
+        }
     }
 }
