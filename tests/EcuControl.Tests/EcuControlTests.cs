@@ -55,12 +55,6 @@ namespace Vector.EcuControl.Tests
 
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
-        /// <summary>
-        /// The message the list shows, or null.
-        /// </summary>
-        private static string Message(Control ecuControl, string listName) =>
-            Find<VListView>(ecuControl, listName).Controls.Find("UserInformation", false).SingleOrDefault()?.Text;
-
         private static void Raise(Control control, string method, EventArgs e) =>
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
 
@@ -69,8 +63,9 @@ namespace Vector.EcuControl.Tests
         /// </summary>
         private static void AssertList(Control ecuControl, string listName, string message)
         {
-            Assert.Equal(message, Message(ecuControl, listName));
-            Assert.Equal(message == null, Find<VListView>(ecuControl, listName).Enabled);
+            var list = Find<VListView>(ecuControl, listName);
+            Assert.Equal(message, list.Controls.Find("UserInformation", false).SingleOrDefault()?.Text);
+            Assert.Equal(message == null, list.Enabled);
         }
 
         [Fact]
@@ -88,7 +83,7 @@ namespace Vector.EcuControl.Tests
             Assert.Equal(new[] { "[Level 0x01] Diagnostics", "[Level 0x1A] Programming" }, levels.Select(item => item.Text));
             Assert.Equal(new[] { "Level one", "Level 26" }, levels.Select(item => item.ToolTipText));
             Assert.Equal(controller.Resets, Find<VListView>(ecuControl, "mListViewEcuReset").Items.Cast<ListViewItem>().Select(item => item.Text));
-            Assert.Null(Message(ecuControl, "mListViewSessions"));
+            AssertList(ecuControl, "mListViewSessions", null);
 
             Assert.True(Find<Button>(ecuControl, "mButtonDisableDtcSettings").Enabled);
             Assert.False(Find<Button>(ecuControl, "mButtonEnableDtcSettings").Enabled);
